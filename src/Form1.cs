@@ -35,6 +35,8 @@ namespace WinDockCLR
         static Boolean reallyVisible = false;
         static Int32 selectedRuleIndex = 0;
 
+        private static DockingDaemon dockingDaemon;
+
         private ProfileList p_UserProfiles;
         private USERPROFILE p_ActiveProfile;
         private USERPROFILE p_SelectedProfile;
@@ -536,6 +538,286 @@ namespace WinDockCLR
             attackedItemText = attackedItemText + "[Monitor " + (rule.destinationMonitor + 1) + "]";
             string text = ", ";
             return attackedItemText + ((((" (" + rule.rule_left) + text + rule.rule_top) + text + rule.rule_right) + text + rule.rule_bottom) + ")";
+        }
+
+        protected void StartDaemons()
+        {
+            if (Form1.daemonsRunning)
+            {
+                this.StopDaemons(false);
+            }
+            // The daemon gets a copy of the rules: edits reach it only through the next start.
+            DOCKINGRULE[] rules = (this.p_ActiveProfile == null) ? new DOCKINGRULE[0] : this.p_ActiveProfile.rules.ToArray();
+            Form1.dockingDaemon = new DockingDaemon(rules, Form1.maximize00CC);
+            Form1.dockingDaemon.Start();
+            Form1.daemonsRunning = true;
+            if (Form1.enableTrayBalloons)
+            {
+                string profileName = (this.p_ActiveProfile == null) ? "no active profile" : this.p_ActiveProfile.name;
+                this.notifyIcon_windock.ShowBalloonTip(3000, "WinDock", "Docking enabled (" + profileName + ")", ToolTipIcon.Info);
+            }
+        }
+
+        protected void StopDaemons(bool notify)
+        {
+            if (Form1.dockingDaemon != null)
+            {
+                Form1.dockingDaemon.Stop();
+                Form1.dockingDaemon = null;
+            }
+            Form1.daemonsRunning = false;
+            if (notify && Form1.enableTrayBalloons)
+            {
+                this.notifyIcon_windock.ShowBalloonTip(3000, "WinDock", "Docking disabled", ToolTipIcon.Info);
+            }
+        }
+
+        /// <summary>
+        /// The settings file holds the three flags, the profiles with their rules in order, and the
+        /// index of the active profile (-1: none).
+        /// </summary>
+        protected void SaveUserData()
+        {
+            Directory.CreateDirectory(Form1.APPDATA_FOLDER_PATH);
+            using (BinaryWriter writer = new BinaryWriter(File.Create(Form1.APPDATA_FOLDER_PATH + @"\userdata.dat")))
+            {
+                writer.Write(Form1.enableDocking);
+                writer.Write(Form1.enableTrayBalloons);
+                writer.Write(Form1.maximize00CC);
+                writer.Write(this.p_UserProfiles.Count);
+                foreach (USERPROFILE profile in this.p_UserProfiles)
+                {
+                    profile.Write(writer);
+                }
+                writer.Write(this.p_UserProfiles.IndexOf(this.p_ActiveProfile));
+            }
+        }
+
+        /// <summary>
+        /// Returns false, changing nothing, when there is no settings file or it can't be read.
+        /// </summary>
+        protected bool LoadUserData()
+        {
+            bool docking, balloons, maximize;
+            ProfileList profiles = new ProfileList();
+            int activeIndex;
+            try
+            {
+                using (BinaryReader reader = new BinaryReader(File.OpenRead(Form1.APPDATA_FOLDER_PATH + @"\userdata.dat")))
+                {
+                    docking = reader.ReadBoolean();
+                    balloons = reader.ReadBoolean();
+                    maximize = reader.ReadBoolean();
+                    int profileCount = reader.ReadInt32();
+                    for (int i = 0; i < profileCount; i++)
+                    {
+                        profiles.Add(USERPROFILE.Read(reader));
+                    }
+                    activeIndex = reader.ReadInt32();
+                }
+            }
+            catch (IOException)
+            {
+                return false;
+            }
+            Form1.enableDocking = docking;
+            Form1.enableTrayBalloons = balloons;
+            Form1.maximize00CC = maximize;
+            this.p_UserProfiles = profiles;
+            this.p_ActiveProfile = (activeIndex > -1) ? profiles[activeIndex] : null;
+            this.RefreshEverything();
+            return true;
+        }
+
+        protected void SetSelectedProfile(int selectedIndex)
+        {
+            this.p_SelectedProfile = (selectedIndex > -1) ? this.p_UserProfiles[selectedIndex] : null;
+            this.RefreshRulesListBox();
+        }
+
+        protected void SetActiveProfile(int selectedIndex)
+        {
+            this.p_ActiveProfile = this.p_UserProfiles[selectedIndex];
+            this.EnableApplyButton();
+            this.RefreshProfilesListBox();
+        }
+
+        protected void AddNewUserProfile(string name)
+        {
+            this.p_UserProfiles.Add(new USERPROFILE(name));
+            this.EnableApplyButton();
+            this.RefreshProfilesListBox();
+        }
+
+        protected void DuplicateUserProfile(int selectedIndex)
+        {
+            this.p_UserProfiles.Add(this.p_UserProfiles[selectedIndex].duplicate());
+            this.EnableApplyButton();
+            this.RefreshProfilesListBox();
+        }
+
+        protected void RemoveUserProfile(int selectedIndex)
+        {
+            // Removing the active profile leaves none active.
+            if (this.p_UserProfiles[selectedIndex] == this.p_ActiveProfile)
+            {
+                this.p_ActiveProfile = null;
+            }
+            this.p_UserProfiles.RemoveAt(selectedIndex);
+            this.EnableApplyButton();
+            this.RefreshProfilesListBox();
+        }
+
+        protected void RenameUserProfile(int selectedIndex, string name)
+        {
+            this.p_UserProfiles[selectedIndex].name = name;
+            this.EnableApplyButton();
+            this.RefreshProfilesListBox();
+        }
+
+        protected void AddNewRule(DOCKINGRULE p_rule)
+        {
+            this.p_SelectedProfile.rules.Add(p_rule);
+            this.EnableApplyButton();
+            this.RefreshRulesListBox();
+        }
+
+        protected void ExportUserProfile(int selectedIndex, string path)
+        {
+            using (BinaryWriter writer = new BinaryWriter(File.Create(path)))
+            {
+                this.p_UserProfiles[selectedIndex].Write(writer);
+            }
+        }
+
+        /// <summary>
+        /// Adds the profile that the file holds; returns false, adding nothing, when the file
+        /// can't be read or holds anything but one exported profile.
+        /// </summary>
+        protected bool ImportUserProfile(string path)
+        {
+            USERPROFILE profile;
+            try
+            {
+                using (BinaryReader reader = new BinaryReader(File.OpenRead(path)))
+                {
+                    profile = USERPROFILE.Read(reader);
+                    if (reader.BaseStream.Position != reader.BaseStream.Length)
+                    {
+                        return false;
+                    }
+                }
+            }
+            catch (IOException)
+            {
+                return false;
+            }
+            this.p_UserProfiles.Add(profile);
+            this.EnableApplyButton();
+            this.RefreshProfilesListBox();
+            return true;
+        }
+
+        /// <summary>
+        /// Lists the profile names in order with the active one marked, keeps the selection, and
+        /// then lists the selected profile's rules.
+        /// </summary>
+        protected void RefreshProfilesListBox()
+        {
+            int selectedIndex = this.listBox_profiles.SelectedIndex;
+            this.listBox_profiles.Items.Clear();
+            foreach (USERPROFILE profile in this.p_UserProfiles)
+            {
+                this.listBox_profiles.Items.Add((profile == this.p_ActiveProfile) ? (profile.name + " (Active)") : profile.name);
+            }
+            if (selectedIndex >= this.listBox_profiles.Items.Count)
+            {
+                selectedIndex = -1;
+            }
+            this.listBox_profiles.SelectedIndex = selectedIndex;
+            this.SetSelectedProfile(selectedIndex);
+        }
+
+        protected void RefreshRulesListBox()
+        {
+            // Clearing the list raises SelectedIndexChanged, which overwrites selectedRuleIndex.
+            int ruleIndex = Form1.selectedRuleIndex;
+            this.listBox_rules.Items.Clear();
+            if (this.p_SelectedProfile != null)
+            {
+                foreach (DOCKINGRULE rule in this.p_SelectedProfile.rules)
+                {
+                    this.listBox_rules.Items.Add(this.GenerateDisplayText(rule));
+                }
+            }
+            this.listBox_rules.SelectedIndex = (ruleIndex < this.listBox_rules.Items.Count) ? ruleIndex : -1;
+        }
+
+        /// <summary>
+        /// Lists the profiles in the profile list's order, since a click takes the item's position
+        /// as the profile index.
+        /// </summary>
+        protected void RefreshTrayProfileContext()
+        {
+            ToolStripItemCollection items = this.profileSelectToolStripMenuItem.DropDownItems;
+            items.Clear();
+            if (this.p_UserProfiles.Count == 0)
+            {
+                items.Add(this.emptyToolStripMenuItem);
+            }
+            foreach (USERPROFILE profile in this.p_UserProfiles)
+            {
+                ToolStripMenuItem item = new ToolStripMenuItem(profile.name);
+                item.Checked = (profile == this.p_ActiveProfile);
+                items.Add(item);
+            }
+        }
+
+        protected bool createStartupFolderShortcut()
+        {
+            string path = (Environment.GetFolderPath(Environment.SpecialFolder.Startup) + @"\") + Application.ProductName + @".lnk";
+            IWshRuntimeLibrary.IWshShortcut shortcut = (IWshRuntimeLibrary.IWshShortcut)new IWshRuntimeLibrary.WshShell().CreateShortcut(path);
+            shortcut.TargetPath = Application.ExecutablePath;
+            shortcut.Save();
+            return File.Exists(path);
+        }
+
+        protected bool isWindowArrangementActive()
+        {
+            return this.getSystemParameter(0x82);
+        }
+
+        protected bool isDockMovingEnabled()
+        {
+            return this.getSystemParameter(0x90);
+        }
+
+        protected bool isSnapSizeEnabled()
+        {
+            return this.getSystemParameter(0x8e);
+        }
+
+        protected bool isDragFromMaxEnabled()
+        {
+            return this.getSystemParameter(0x8c);
+        }
+
+        /// <summary>
+        /// Reads a system switch (a BOOL) through a GET action of SystemParametersInfoW.
+        /// </summary>
+        private bool getSystemParameter(uint uiAction)
+        {
+            IntPtr pvParam = Marshal.AllocHGlobal(sizeof(int));
+            try
+            {
+                Marshal.WriteInt32(pvParam, 0);
+                SystemParametersInfoW(uiAction, 0, pvParam, 0);
+                return Marshal.ReadInt32(pvParam) != 0;
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(pvParam);
+            }
         }
 
         #region "Designer code"
@@ -1336,6 +1618,66 @@ namespace WinDockCLR
             {
                 this.DuplicateRule(selectedRuleIndex);
             }
+        }
+
+        private void button_renameProfile_Click(object sender, EventArgs e)
+        {
+            int selectedIndex;
+            if ((selectedIndex = this.listBox_profiles.SelectedIndex) > -1)
+            {
+                NameInputForm inputForm = new NameInputForm();
+                inputForm.textInput = this.p_UserProfiles[selectedIndex].name;
+                if (inputForm.ShowDialog(this) == DialogResult.OK)
+                {
+                    this.RenameUserProfile(selectedIndex, inputForm.textInput);
+                }
+                GC.Collect();
+            }
+        }
+
+        private void button_editRule_Click(object sender, EventArgs e)
+        {
+            int selectedIndex;
+            if ((selectedIndex = this.listBox_rules.SelectedIndex) > -1)
+            {
+                RuleInputForm inputForm = new RuleInputForm();
+                inputForm.p_Rule = this.p_SelectedProfile.rules[selectedIndex];
+                if (inputForm.ShowDialog(this) == DialogResult.OK)
+                {
+                    this.EditRule(inputForm.p_Rule, selectedIndex);
+                }
+                GC.Collect();
+            }
+        }
+
+        private void listBox_rules_MouseDoubleClick(object sender, MouseEventArgs e)
+        {
+            this.button_editRule_Click(sender, e);
+        }
+
+        private void button_exportProfile_Click(object sender, EventArgs e)
+        {
+            int selectedIndex;
+            if ((selectedIndex = this.listBox_profiles.SelectedIndex) > -1)
+            {
+                SaveFileDialog fileDialog = new SaveFileDialog();
+                fileDialog.FileName = this.p_UserProfiles[selectedIndex].name;
+                if (fileDialog.ShowDialog(this) == DialogResult.OK)
+                {
+                    this.ExportUserProfile(selectedIndex, fileDialog.FileName);
+                }
+                GC.Collect();
+            }
+        }
+
+        private void button_importProfile_Click(object sender, EventArgs e)
+        {
+            OpenFileDialog fileDialog = new OpenFileDialog();
+            if ((fileDialog.ShowDialog(this) == DialogResult.OK) && !this.ImportUserProfile(fileDialog.FileName))
+            {
+                MessageBox.Show("The file holds no WinDock profile.", "WinDock");
+            }
+            GC.Collect();
         }
 
         private void pictureBox_donate_Click(object sender, EventArgs e)
