@@ -692,7 +692,7 @@ namespace WinDockCLR
 
         /// <summary>
         /// Adds the profile that the file holds; returns false, adding nothing, when the file
-        /// can't be read or holds anything but one exported profile.
+        /// can't be read or holds no profile.
         /// </summary>
         protected bool ImportUserProfile(string path)
         {
@@ -702,10 +702,6 @@ namespace WinDockCLR
                 using (BinaryReader reader = new BinaryReader(File.OpenRead(path)))
                 {
                     profile = USERPROFILE.Read(reader);
-                    if (reader.BaseStream.Position != reader.BaseStream.Length)
-                    {
-                        return false;
-                    }
                 }
             }
             catch (IOException)
