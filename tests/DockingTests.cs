@@ -105,9 +105,7 @@ namespace WinDockCLR.Tests
         {
             this.LaunchDocking(false,
                 Rule(1, 0x66, 0, 0, 0, 0, 50, 0, 100, 50),
-                Rule(2, 0x72, 0, 0, 50, 0, 0, 50, 100, 100),
-                Rule(3, 0, 0, 100, 0, 100, 0, 0, 0, 0));
-            bool zoomed;
+                Rule(2, 0x72, 0, 0, 50, 0, 0, 50, 100, 100));
 
             Assert.Equal(this.Place(50, 0, 100, 50), Release(this.bounds.Right - 1, this.bounds.Top));
             Assert.Equal(this.Place(0, 50, 100, 100), Release(this.bounds.Left + this.bounds.Width / 4, this.bounds.Bottom - 1));
