@@ -1417,6 +1417,7 @@ namespace WinDockCLR
 
         private void configurationToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            this.RefreshEverything();
             this.Show();
         }
 
@@ -1476,7 +1477,9 @@ namespace WinDockCLR
 
         private void button_about_Click(object sender, EventArgs e)
         {
-            new AboutForm().ShowDialog(this);
+            AboutForm aboutForm = new AboutForm();
+            aboutForm.ShowDialog(this);
+            aboutForm.Dispose();
             // Forces a collection once the modal dialog has closed; the same is done after the
             // other dialogs.
             GC.Collect();
@@ -1530,6 +1533,7 @@ namespace WinDockCLR
             {
                 this.AddNewUserProfile(inputForm.textInput);
             }
+            inputForm.Dispose();
             GC.Collect();
         }
 
@@ -1586,6 +1590,7 @@ namespace WinDockCLR
                 {
                     this.AddNewRule(inputForm.p_Rule);
                 }
+                inputForm.Dispose();
                 GC.Collect();
             }
         }
@@ -1627,6 +1632,7 @@ namespace WinDockCLR
                 {
                     this.RenameUserProfile(selectedIndex, inputForm.textInput);
                 }
+                inputForm.Dispose();
                 GC.Collect();
             }
         }
@@ -1642,6 +1648,7 @@ namespace WinDockCLR
                 {
                     this.EditRule(inputForm.p_Rule, selectedIndex);
                 }
+                inputForm.Dispose();
                 GC.Collect();
             }
         }
@@ -1662,6 +1669,7 @@ namespace WinDockCLR
                 {
                     this.ExportUserProfile(selectedIndex, fileDialog.FileName);
                 }
+                fileDialog.Dispose();
                 GC.Collect();
             }
         }
@@ -1673,6 +1681,7 @@ namespace WinDockCLR
             {
                 MessageBox.Show("The file holds no WinDock profile.", "WinDock");
             }
+            fileDialog.Dispose();
             GC.Collect();
         }
 

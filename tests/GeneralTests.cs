@@ -51,6 +51,13 @@ namespace WinDockCLR.Tests
             Form1 form = this.Launch();
             CheckBox winStart = Get<CheckBox>(form, "checkBox_winStart");
 
+            // An edit cancelled before anything was saved is gone when the tray menu reopens the window.
+            winStart.Checked = true;
+            Click(form, "button_cancel_Click");
+            Click(form, "configurationToolStripMenuItem_Click");
+            Click(form, "button_ok_Click");
+            Assert.False((bool)Call(form, "isStartupFolderShortcutPresent"));
+
             winStart.Checked = true;
             Click(form, "button_apply_Click");
             Assert.True((bool)Call(form, "isStartupFolderShortcutPresent"));
