@@ -88,7 +88,7 @@ namespace WinDockCLR
 
         public Form1()
         {
-            bool flag2 = false;
+            bool constructed = false;
             try
             {
                 Form1.APPDATA_FOLDER_PATH = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\WinDock";
@@ -122,22 +122,14 @@ namespace WinDockCLR
                     if (Form1.enableDocking)
                     {
                         this.StartDaemons();
-                        flag2 = true;
-                    }
-                    else
-                    {
-                        flag2 = true;
                     }
                 }
-                else
-                {
-                    flag2 = true;
-                }
+                constructed = true;
             } finally {
-                // flag2 stays false only if a step above threw. The form is then disposed before
-                // the exception leaves the constructor. A false result from LoadUserData still
-                // counts as constructed, but docking daemons are not started.
-                if (!flag2) {
+                // constructed stays false only if a step above threw. The form is then disposed
+                // before the exception leaves the constructor. A false result from LoadUserData
+                // still counts as constructed, but docking daemons are not started.
+                if (!constructed) {
                     base.Dispose(true);
                 }
             }
