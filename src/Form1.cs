@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.IO;
 using System.Threading;
 using System.Diagnostics;
-using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 
 namespace WinDockCLR
@@ -809,10 +808,9 @@ namespace WinDockCLR
         }
 
         #region "Designer code"
-        [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose(bool A_0)
+        protected override void Dispose(bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 try
                 {
@@ -830,8 +828,7 @@ namespace WinDockCLR
 
         private void DisposeComponents()
         {
-            System.ComponentModel.IContainer componentContainer = components;
-            if(componentContainer != null) componentContainer.Dispose();
+            if(components != null) components.Dispose();
         }
 
         private void InitializeComponent()
