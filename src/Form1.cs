@@ -227,10 +227,10 @@ namespace WinDockCLR
             // The top rule (index 0) and no selection (-1) are both left alone.
             if ((selectedIndex != -1) && (selectedIndex > 0))
             {
-                int num = selectedIndex - 1;
-                this.p_SelectedProfile.swapRules(selectedIndex, num);
+                int newIndex = selectedIndex - 1;
+                this.p_SelectedProfile.swapRules(selectedIndex, newIndex);
                 // Stores the rule's new position before the list is rebuilt.
-                Form1.selectedRuleIndex = num;
+                Form1.selectedRuleIndex = newIndex;
                 this.EnableApplyButton();
                 this.RefreshRulesListBox();
             }
@@ -240,13 +240,12 @@ namespace WinDockCLR
         {
             if (selectedIndex != -1)
             {
-                USERPROFILE p_SelectedProfile = this.p_SelectedProfile;
-                int num = selectedIndex + 1;
+                int newIndex = selectedIndex + 1;
                 // The last rule cannot move down.
-                if (num < p_SelectedProfile.ruleCount)
+                if (newIndex < this.p_SelectedProfile.ruleCount)
                 {
-                    p_SelectedProfile.swapRules(selectedIndex, num);
-                    Form1.selectedRuleIndex = num;
+                    this.p_SelectedProfile.swapRules(selectedIndex, newIndex);
+                    Form1.selectedRuleIndex = newIndex;
                     this.EnableApplyButton();
                     this.RefreshRulesListBox();
                 }
@@ -368,10 +367,9 @@ namespace WinDockCLR
 
         protected bool enableDockMoving(bool setting)
         {
-            bool flag = true;
             // Turning a sub-option on first makes sure the system's window arrangement itself is
             // on; turning one off leaves it as it is.
-            if ((setting == flag) && !this.isWindowArrangementActive())
+            if (setting && !this.isWindowArrangementActive())
             {
                 this.enableWindowArrangement();
             }
@@ -382,8 +380,7 @@ namespace WinDockCLR
 
         protected bool enableDragFromMax(bool setting)
         {
-            bool flag = true;
-            if ((setting == flag) && !this.isWindowArrangementActive())
+            if (setting && !this.isWindowArrangementActive())
             {
                 this.enableWindowArrangement();
             }
@@ -392,8 +389,7 @@ namespace WinDockCLR
 
         protected bool enableSnapSizing(bool setting)
         {
-            bool flag = true;
-            if ((setting == flag) && !this.isWindowArrangementActive())
+            if (setting && !this.isWindowArrangementActive())
             {
                 this.enableWindowArrangement();
             }
@@ -467,8 +463,7 @@ namespace WinDockCLR
         /// </summary>
         protected string GenerateDisplayText(DOCKINGRULE rule)
         {
-            string attackedItemText = "";
-            attackedItemText = attackedItemText + "[Monitor " + (rule.targetMonitor + 1) + "] ";
+            string attackedItemText = "[Monitor " + (rule.targetMonitor + 1) + "] ";
             switch (rule.type)
             {
                 case 1:
@@ -516,19 +511,15 @@ namespace WinDockCLR
                     attackedItemText = attackedItemText + " (" + rule.attacked_right + ", " + rule.attacked_top + ")";
                     break;
                 case 3:
-                    {
-                        string text7 = ", ";
-                        // Area values are listed as left, right, top, bottom; the destination
-                        // below is listed as left, top, right, bottom.
-                        attackedItemText = ((((((attackedItemText + "Area (" + rule.attacked_left) + text7)
-                            + rule.attacked_right) + text7) + rule.attacked_top) + text7) + rule.attacked_bottom + ")";
-                        break;
-                    }
+                    // Area values are listed as left, right, top, bottom; the destination below is
+                    // listed as left, top, right, bottom.
+                    attackedItemText = attackedItemText + "Area (" + rule.attacked_left + ", "
+                        + rule.attacked_right + ", " + rule.attacked_top + ", " + rule.attacked_bottom + ")";
+                    break;
             }
             attackedItemText = attackedItemText + " -> ";
             attackedItemText = attackedItemText + "[Monitor " + (rule.destinationMonitor + 1) + "]";
-            string text = ", ";
-            return attackedItemText + ((((" (" + rule.rule_left) + text + rule.rule_top) + text + rule.rule_right) + text + rule.rule_bottom) + ")";
+            return attackedItemText + " (" + rule.rule_left + ", " + rule.rule_top + ", " + rule.rule_right + ", " + rule.rule_bottom + ")";
         }
 
         protected void StartDaemons()
@@ -1563,12 +1554,11 @@ namespace WinDockCLR
 
         private void button_addRule_Click(object sender, EventArgs e)
         {
-            USERPROFILE userProfile;
-            if ((userProfile = this.p_SelectedProfile) == null)
+            if (this.p_SelectedProfile == null)
             {
                 MessageBox.Show("Select a profile first.", "WinDock");
             }
-            else if (userProfile.ruleCount >= 200)
+            else if (this.p_SelectedProfile.ruleCount >= 200)
             {
                 MessageBox.Show("Maximum rule limit reached! (MAX=200)", "WinDock");
             }
