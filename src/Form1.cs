@@ -22,10 +22,10 @@ namespace WinDockCLR
         static Boolean enableSnapSize = false;
         static Boolean enableDragMax = false;
 
+        static Boolean daemonsRunning = false;
         /// <summary>
         /// reallyExit lets the form really close instead of hiding; see Form1_FormClosing.
         /// </summary>
-        static Boolean daemonsRunning = false;
         static Boolean reallyExit = false;
         /// <summary>
         /// Read by SetVisibleCore in place of the requested visibility. Only Show, Hide and
